@@ -109,8 +109,27 @@ namespace RenbeTo
 		 {
 		 }
 
-		 public void Process ()
+		 public unsafe void Process ()
 		 {
+		 	// The devices' stand-in answers within the call, so Busy stays false.
+		 	Busy = false;
+		 	Valid = false;
+		 	Error = false;
+		 	if (!Req)
+		 		return;
+		 	if (IoDevices.Records.TryGetValue ((Id, Index), out byte[] data))
+		 	{
+		 		Len = (Int16) Math.Min (data.Length, Math.Min (Mlen, RecordTypLen));
+		 		data.AsSpan (0, Len).CopyTo (new Span<byte> (pRecord, Len));
+		 		Status = 0;
+		 		Valid = true;
+		 	}
+		 	else
+		 	{
+		 		Len = 0;
+		 		Status = 0xDE80B000;
+		 		Error = true;
+		 	}
 		 }
 
 
