@@ -1,4 +1,3 @@
-using System;
 using Eclr;
 using System.Iec61131Lib;
 using Xunit;
