@@ -64,11 +64,7 @@ namespace RenbeTo
 			
 			public override bool Prolog (Object o)
 			{
-				bool ok = false;
-				ok = CRdRec.Prolog (o);
-				return ok;
-
-
+				return CRdRec.Prolog (o);
 			}
 			
 			
