@@ -68,17 +68,17 @@ namespace RenbeTo
 			}
 			
 			
-	        public override void Change (Object o)
+			public override void Change (Object o)
 			{
 				CRdRec.Change (o);
 			
 			}
 			
 	
-	        public override void Epilog (Object o)
+			public override void Epilog (Object o)
 			{
 				CRdRec.Epilog (o);
-	 		}	
+			}
 	 	}
 
 	 [Native]
@@ -135,7 +135,7 @@ namespace RenbeTo
 		 }
 
 
- 	public void Change (Object o)
+		 public void Change (Object o)
 		 {
 		 }
 
