@@ -1,3 +1,4 @@
+using System;
 using Eclr;
 using System.Iec61131Lib;
 using Xunit;
@@ -16,7 +17,7 @@ namespace RenbeTo
 			byte[] buffer = new byte[4];
 			fixed (byte* p = buffer)
 			{
-				block.RECORD = new Any { nLength = 4, pValue = p };
+				block.RECORD = new Any { nLength = (UInt32) buffer.Length, pValue = p };
 				block.REQ = true;
 				block.ID = 7;
 				block.INDEX = 1;
